@@ -255,7 +255,7 @@ namespace BraviZo
         public void Display(REFRESH_MODE enRefreshMode = REFRESH_MODE.Async)
         {
             if (enRefreshMode == REFRESH_MODE.Sync) displayImpl();
-            else this.BeginInvoke(new Action(() => { displayImpl(); }));
+            else if (this.IsHandleCreated) this.BeginInvoke(new Action(() => { displayImpl(); }));
         }
         private void FlushCanvas(int nWidth, int nHeight)
         {

@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using System.Drawing;
+using System.Windows.Forms;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace BraviZo
+{
+    //以宿主的方式驱动控件：创建、加载与控件同尺寸的图像（1:1 显示），并通过控件自身的鼠标方法操作
+    public class CTestCtrl : CDisplayCtrl
+    {
+        public List<SHAPE_EVENT> EventList = new List<SHAPE_EVENT>();
+        public List<CShape> EventShapeList = new List<CShape>();
+
+        public CTestCtrl(int nWidth = 200, int nHeight = 100, bool bLoadImage = true)
+        {
+            Size = new Size(nWidth, nHeight);
+            CreateControl();
+            if (bLoadImage) LoadImage(new Bitmap(nWidth, nHeight));
+            ShapeChangedEvent += (enEventType, shape) =>
+            {
+                EventList.Add(enEventType);
+                EventShapeList.Add(shape);
+            };
+        }
+        public void Down(int x, int y)
+        {
+            OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+        public void MoveTo(int x, int y, MouseButtons button = MouseButtons.Left)
+        {
+            OnMouseMove(new MouseEventArgs(button, 0, x, y, 0));
+        }
+        public void Up(int x, int y)
+        {
+            OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+        }
+        public void ClickAt(int x, int y)
+        {
+            Down(x, y);
+            Up(x, y);
+        }
+        public void Drag(int x1, int y1, int x2, int y2)
+        {
+            Down(x1, y1);
+            MoveTo(x1, y1);
+            MoveTo(x2, y2);
+            Up(x2, y2);
+        }
+        public void Wheel(int x, int y, int nDelta)
+        {
+            OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, x, y, nDelta));
+        }
+    }
+}
