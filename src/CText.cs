@@ -29,6 +29,8 @@ namespace BraviZo
             FontSize = nFontSize;
             _angle = dbAngle;
 
+            X1 = _x;
+            Y1 = _y;
             TextHandle.SetObj(this);
         }
         public override void Draw(Graphics g, CCoord coord)

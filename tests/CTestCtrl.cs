@@ -13,16 +13,53 @@ namespace BraviZo
         public List<SHAPE_EVENT> EventList = new List<SHAPE_EVENT>();
         public List<CShape> EventShapeList = new List<CShape>();
 
+        private Form form = null;
+
         public CTestCtrl(int nWidth = 200, int nHeight = 100, bool bLoadImage = true)
         {
             Size = new Size(nWidth, nHeight);
             CreateControl();
-            if (bLoadImage) LoadImage(new Bitmap(nWidth, nHeight));
+            if (bLoadImage)
+            {
+                Bitmap image = new Bitmap(nWidth, nHeight);
+                Graphics g = Graphics.FromImage(image);
+                g.Clear(Color.White);
+                g.Dispose();
+                LoadImage(image);
+            }
             ShapeChangedEvent += (enEventType, shape) =>
             {
                 EventList.Add(enEventType);
                 EventShapeList.Add(shape);
             };
+        }
+        //放到显示的窗体上，同步绘制后读取屏幕上的控件区域
+        public Bitmap Screen()
+        {
+            if (form == null)
+            {
+                form = new Form();
+                form.FormBorderStyle = FormBorderStyle.None;
+                form.StartPosition = FormStartPosition.Manual;
+                form.Location = new Point(0, 0);
+                form.ClientSize = Size;
+                form.Controls.Add(this);
+                form.Show();
+            }
+            Application.DoEvents();
+            Display(REFRESH_MODE.Sync);
+            Bitmap bmp = new Bitmap(Width, Height);
+            Graphics g = Graphics.FromImage(bmp);
+            g.CopyFromScreen(PointToScreen(Point.Empty), Point.Empty, Size);
+            g.Dispose();
+            return bmp;
+        }
+        protected override void Dispose(bool disposing)
+        {
+            Form formToClose = form;
+            form = null;
+            base.Dispose(disposing);
+            if (disposing && formToClose != null) formToClose.Dispose();
         }
         public void Down(int x, int y)
         {

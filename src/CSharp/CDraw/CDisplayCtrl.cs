@@ -101,6 +101,7 @@ namespace BraviZo
         {
             if (InputImage != null) InputImage.Dispose();
             InputImage = null;
+            m_bInputImageChanged = true;
             ClearShapes();
         }
         public void ClearShapes()
