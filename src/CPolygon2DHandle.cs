@@ -9,10 +9,6 @@ namespace BraviZo
         private void Setup()
         {
         }
-        public override string IsOver(double ptX, double ptY)
-        {
-            return "NO";
-        }
         public override void Draw(System.Drawing.Graphics g, CCoord coord)
         {
 

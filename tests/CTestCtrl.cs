@@ -80,8 +80,8 @@ namespace BraviZo
         }
         public void Drag(int x1, int y1, int x2, int y2)
         {
+            MoveTo(x1, y1, MouseButtons.None);
             Down(x1, y1);
-            MoveTo(x1, y1);
             MoveTo(x2, y2);
             Up(x2, y2);
         }

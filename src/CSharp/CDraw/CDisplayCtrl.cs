@@ -42,6 +42,7 @@ namespace BraviZo
         private int mouseDownPosY = 0;
         private int mouseTempPosX = 0;
         private int mouseTempPosY = 0;
+        private CPolygon2D CurPolygon = null;   //正在绘制的多边形
 
         private System.ComponentModel.IContainer components = null;
         public CDisplayCtrl()
@@ -53,6 +54,7 @@ namespace BraviZo
         public void SetMode(MODE mode)
         {
             _mode = mode;
+            CurPolygon = null;
             this.Focus();
         }
         public delegate void ShapesChangedEventHandler(SHAPE_EVENT enEventType, CShape cShapeObj);
@@ -460,6 +462,23 @@ namespace BraviZo
                         ShapeChangedEvent?.Invoke(SHAPE_EVENT.Added, circle);
                         break;
                     case MODE.DrawPolygon:
+                        //点击第一个顶点则闭合多边形
+                        if (CurPolygon != null && CurPolygon.PointList[0].Contains(dbX1, dbY1))
+                        {
+                            CurPolygon = null;
+                            Display();
+                            break;
+                        }
+                        bool bNewPolygon = (CurPolygon == null);
+                        if (bNewPolygon)
+                        {
+                            CurPolygon = new CPolygon2D();
+                            CurPolygon.SetSelected(true);
+                            ShapeList.Add(CurPolygon);
+                        }
+                        CurPolygon.Add(dbX1, dbY1);
+                        Display();
+                        if (bNewPolygon) ShapeChangedEvent?.Invoke(SHAPE_EVENT.Added, CurPolygon);
                         break;
                     default:
                         break;
