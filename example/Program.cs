@@ -24,8 +24,13 @@ namespace BraviZo
             modeBox.DataSource = Enum.GetValues(typeof(CDisplayCtrl.MODE));
             modeBox.SelectedIndexChanged += (sender, e) => display.SetMode((CDisplayCtrl.MODE)modeBox.SelectedItem);
 
+            TextBox textBox = new TextBox();
+            textBox.Dock = DockStyle.Top;
+            textBox.TextChanged += (sender, e) => display.Text = textBox.Text;
+
             form.Controls.Add(display);
             form.Controls.Add(modeBox);
+            form.Controls.Add(textBox);
             form.Shown += (sender, e) =>
             {
                 if (args.Length > 0) display.LoadImage(args[0]);

@@ -21,6 +21,32 @@ namespace BraviZo
         }
 
         [Fact]
+        public void TextClickShowsTheControlsText()
+        {
+            Bitmap drawn;
+            using (CTestCtrl ctrl = new CTestCtrl())
+            {
+                ctrl.Text = "AB";
+                ctrl.SetMode(CDisplayCtrl.MODE.DrawText);
+                ctrl.ClickAt(30, 20);
+                Assert.IsType<CText>(Assert.Single(ctrl.EventShapeList));
+                Assert.Equal(CDisplayCtrl.SHAPE_EVENT.Added, ctrl.EventList[0]);
+                drawn = ctrl.Screen();
+            }
+            using (CTestCtrl ctrl = new CTestCtrl())
+            {
+                CText text = new CText();
+                text.Set(30, 20, "AB");
+                text.SetSelected(true);
+                ctrl.AddShape(text);
+                Bitmap expected = ctrl.Screen();
+                for (int x = 0; x < expected.Width; x++)
+                    for (int y = 0; y < expected.Height; y++)
+                        Assert.Equal(expected.GetPixel(x, y), drawn.GetPixel(x, y));
+            }
+        }
+
+        [Fact]
         public void PolygonClicksBecomeVerticesUntilFirstVertex()
         {
             using (CTestCtrl ctrl = new CTestCtrl())

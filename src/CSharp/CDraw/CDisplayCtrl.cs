@@ -461,6 +461,14 @@ namespace BraviZo
                         Display();
                         ShapeChangedEvent?.Invoke(SHAPE_EVENT.Added, circle);
                         break;
+                    case MODE.DrawText:
+                        CText text = new CText();
+                        text.Set(dbX1, dbY1, this.Text);
+                        text.SetSelected(true);
+                        ShapeList.Add(text);
+                        Display();
+                        ShapeChangedEvent?.Invoke(SHAPE_EVENT.Added, text);
+                        break;
                     case MODE.DrawPolygon:
                         //点击第一个顶点则闭合多边形
                         if (CurPolygon != null && CurPolygon.PointList[0].Contains(dbX1, dbY1))
