@@ -6,18 +6,44 @@ namespace BraviZo
 {
     public class CDrawTests
     {
+        //在指定模式下从 (x1, y1) 拖到 (x2, y2)，应只新增一个图形
+        private static CShape DrawOne(CDisplayCtrl.MODE mode, int x1, int y1, int x2, int y2)
+        {
+            CTestCtrl ctrl = new CTestCtrl();
+            ctrl.SetMode(mode);
+            ctrl.Drag(x1, y1, x2, y2);
+            Assert.Equal(CDisplayCtrl.SHAPE_EVENT.Added, Assert.Single(ctrl.EventList));
+            Assert.True(ctrl.ContainsShape(ctrl.EventShapeList[0]));
+            return ctrl.EventShapeList[0];
+        }
+
         [Fact]
         public void DrawRectSpansPressAndRelease()
         {
-            CTestCtrl ctrl = new CTestCtrl();
-            ctrl.SetMode(CDisplayCtrl.MODE.DrawRect);
-            ctrl.Drag(20, 10, 80, 50);
-
-            Assert.Equal(CDisplayCtrl.SHAPE_EVENT.Added, Assert.Single(ctrl.EventList));
-            CRectangle2D rect = Assert.IsType<CRectangle2D>(ctrl.EventShapeList[0]);
+            CRectangle2D rect = Assert.IsType<CRectangle2D>(DrawOne(CDisplayCtrl.MODE.DrawRect, 20, 10, 80, 50));
             Assert.Equal(new[] { 20d, 10d, 80d, 50d }, new[] { rect.X1, rect.Y1, rect.X2, rect.Y2 });
             Assert.True(rect.Selected());
-            Assert.True(ctrl.ContainsShape(rect));
+        }
+
+        [Fact]
+        public void DrawLineRunsFromPressToRelease()
+        {
+            CLine2D line = Assert.IsType<CLine2D>(DrawOne(CDisplayCtrl.MODE.DrawLine, 20, 10, 80, 50));
+            Assert.Equal(new[] { 20d, 10d, 80d, 50d }, new[] { line.StartX(), line.StartY(), line.EndX(), line.EndY() });
+        }
+
+        [Fact]
+        public void DrawPointAtTheClick()
+        {
+            CPoint2D point = Assert.IsType<CPoint2D>(DrawOne(CDisplayCtrl.MODE.DrawPoint, 30, 40, 30, 40));
+            Assert.Equal(new[] { 30d, 40d }, new[] { point.X(), point.Y() });
+        }
+
+        [Fact]
+        public void DrawCircleCentredAtPressWithRadiusToRelease()
+        {
+            CCircle2D circle = Assert.IsType<CCircle2D>(DrawOne(CDisplayCtrl.MODE.DrawCircle, 50, 50, 80, 90));
+            Assert.Equal(new[] { 50d, 50d, 50d }, new[] { circle.CenterX(), circle.CenterY(), circle.Radius() });
         }
 
         [Fact]

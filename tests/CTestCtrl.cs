@@ -7,7 +7,7 @@ using Xunit;
 
 namespace BraviZo
 {
-    //以宿主的方式驱动控件：创建、加载与控件同尺寸的图像（1:1 显示），并通过控件自身的鼠标方法操作
+    //以宿主的方式驱动控件：创建、加载与控件同尺寸的图像（1:1 显示），并通过控件自身的鼠标方法操作，每个事件后处理消息（异步刷新）
     public class CTestCtrl : CDisplayCtrl
     {
         public List<SHAPE_EVENT> EventList = new List<SHAPE_EVENT>();
@@ -19,19 +19,20 @@ namespace BraviZo
         {
             Size = new Size(nWidth, nHeight);
             CreateControl();
-            if (bLoadImage)
-            {
-                Bitmap image = new Bitmap(nWidth, nHeight);
-                Graphics g = Graphics.FromImage(image);
-                g.Clear(Color.White);
-                g.Dispose();
-                LoadImage(image);
-            }
+            if (bLoadImage) LoadImage(WhiteImage(nWidth, nHeight));
             ShapeChangedEvent += (enEventType, shape) =>
             {
                 EventList.Add(enEventType);
                 EventShapeList.Add(shape);
             };
+        }
+        public static Bitmap WhiteImage(int nWidth, int nHeight)
+        {
+            Bitmap image = new Bitmap(nWidth, nHeight);
+            Graphics g = Graphics.FromImage(image);
+            g.Clear(Color.White);
+            g.Dispose();
+            return image;
         }
         //放到显示的窗体上，同步绘制后读取屏幕上的控件区域
         public Bitmap Screen()
@@ -42,10 +43,10 @@ namespace BraviZo
                 form.FormBorderStyle = FormBorderStyle.None;
                 form.StartPosition = FormStartPosition.Manual;
                 form.Location = new Point(0, 0);
-                form.ClientSize = Size;
                 form.Controls.Add(this);
                 form.Show();
             }
+            form.ClientSize = Size;
             Application.DoEvents();
             Display(REFRESH_MODE.Sync);
             Bitmap bmp = new Bitmap(Width, Height);
@@ -64,14 +65,17 @@ namespace BraviZo
         public void Down(int x, int y)
         {
             OnMouseDown(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Application.DoEvents();
         }
         public void MoveTo(int x, int y, MouseButtons button = MouseButtons.Left)
         {
             OnMouseMove(new MouseEventArgs(button, 0, x, y, 0));
+            Application.DoEvents();
         }
         public void Up(int x, int y)
         {
             OnMouseUp(new MouseEventArgs(MouseButtons.Left, 1, x, y, 0));
+            Application.DoEvents();
         }
         public void ClickAt(int x, int y)
         {
@@ -88,6 +92,7 @@ namespace BraviZo
         public void Wheel(int x, int y, int nDelta)
         {
             OnMouseWheel(new MouseEventArgs(MouseButtons.None, 0, x, y, nDelta));
+            Application.DoEvents();
         }
     }
 }
