@@ -85,9 +85,6 @@ namespace BraviZo
                 p.Color = System.Drawing.Color.Red;
                 p.Color = Transparency(p.Color, 120);
                 p.Width += 1;
-
-                if (EditEnable())
-                    PolygonHandle.Draw(g, coord);      //显示编辑手柄
             }
             if (1 < points.Length)
                 g.DrawPolygon(p, points);
