@@ -1,4 +1,6 @@
+using System;
 using System.Drawing;
+using System.Reflection;
 using Xunit;
 
 namespace BraviZo
@@ -42,6 +44,15 @@ namespace BraviZo
             ctrl.SetMode(CDisplayCtrl.MODE.DrawRect);
             ctrl.Drag(80, 40, 120, 60);
             Assert.Equal(40 / (1.1 * 0.9), ((CRectangle2D)ctrl.EventShapeList[1]).Width(), 6);
+
+            //缩放后未刷新前，坐标换算也须使用新的比例
+            CCoord coord = new CCoord();
+            coord.Init(ctrl.ClientRectangle, new XRect(50, 150, 0, 100), 100, 100);
+            coord.Zoom(2, new Point(100, 50));
+            double dbX = 150, dbY = 100;
+            coord.ViewToPhy(ref dbX, ref dbY);
+            Assert.Equal(75, dbX, 6);
+            Assert.Equal(75, dbY, 6);
         }
 
         [Fact]
@@ -49,7 +60,9 @@ namespace BraviZo
         {
             CTestCtrl ctrl = new CTestCtrl();
             ctrl.SetMode(CDisplayCtrl.MODE.Move);
+            Bitmap screenBmp = (Bitmap)typeof(CDisplayCtrl).GetField("ScreenBmp", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(ctrl);
             ctrl.Drag(100, 50, 130, 60);
+            Assert.Throws<ArgumentException>(() => screenBmp.Width);     //替换的画布已释放
             ctrl.SetMode(CDisplayCtrl.MODE.DrawPoint);
             ctrl.ClickAt(130, 60);
             ctrl.AutoFit();

@@ -264,6 +264,8 @@ namespace BraviZo
         {
             if (0 < nWidth && 0 < nHeight)
             {
+                if (ScreenBmp != null) ScreenBmp.Dispose();
+                if (ScreenBackBmp != null) ScreenBackBmp.Dispose();
                 ScreenBmp = new Bitmap(nWidth, nHeight);
                 ScreenBackBmp = new Bitmap(nWidth, nHeight);
             }
