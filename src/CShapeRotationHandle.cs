@@ -16,10 +16,10 @@ namespace BraviZo
         private PointF RotatePoint(PointF offsetPt, double angle)
         {
             double fAng = angle * Math.PI / 180.0;  //转换成弧度
-            double cosa = Math.Sin(fAng);
-            double sinb = Math.Cos(fAng);
-            float newx = (float)(offsetPt.X * sinb - offsetPt.Y * cosa);
-            float newy = (float)(offsetPt.Y * sinb + offsetPt.X * cosa);
+            double sina = Math.Sin(fAng);
+            double cosa = Math.Cos(fAng);
+            float newx = (float)(offsetPt.X * cosa - offsetPt.Y * sina);
+            float newy = (float)(offsetPt.Y * cosa + offsetPt.X * sina);
             return new PointF(newx, newy);
         }
 

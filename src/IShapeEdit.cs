@@ -12,7 +12,7 @@ namespace BraviZo
 
 
         private bool selected = false;
-        private bool editenbale = true;
+        private bool editEnable = true;
         protected double _angle = 0;
 
         #region 用于编辑操作
@@ -30,12 +30,12 @@ namespace BraviZo
         //设置并显示编辑手柄
         public void SetEditEnable(bool flag)
         {
-            editenbale = flag;
+            editEnable = flag;
         }
         //是否显示手柄
         public bool EditEnable()
         {
-            return editenbale;
+            return editEnable;
         }
         //角度设置
         public virtual void SetAngle(double angle)

@@ -90,8 +90,8 @@ namespace BraviZo
                     CircleHandle.Draw(g, coord);
                 }
             }
-            double tmp = X2_ - X1_;
-            g.DrawEllipse(pen, (float)X1_, (float)Y1_, (float)(tmp + tmp), (float)(tmp + tmp));
+            double radius = X2_ - X1_;
+            g.DrawEllipse(pen, (float)X1_, (float)Y1_, (float)(radius + radius), (float)(radius + radius));
             pen.Dispose();
         }
         public override bool Contains(double ptX, double ptY)

@@ -198,13 +198,13 @@ namespace BraviZo
         }
         private void GetScalingPoint(double srcPointX, double srcPointY, double centerX, double centerY, double scale, double offsetX, double offsetY, out double dbPointX, out double dbPointY)
         {
-            Tuple<double, double> Get2pointAngle;
+            Tuple<double, double> polar;
             double Rho;
             double Theta;
             double modifyRho;
-            Get2pointAngle = Get2PointAngle(srcPointX, srcPointY, centerX, centerY);
-            Rho = Get2pointAngle.Item1;
-            Theta = Get2pointAngle.Item2;
+            polar = Get2PointAngle(srcPointX, srcPointY, centerX, centerY);
+            Rho = polar.Item1;
+            Theta = polar.Item2;
             modifyRho = scale * Rho;
             dbPointX = modifyRho * Math.Cos(Theta) + centerX + offsetX;
             dbPointY = modifyRho * Math.Sin(Theta) + centerY + offsetY;

@@ -147,7 +147,7 @@ namespace BraviZo
         }
         private void displayImpl()
         {
-            Graphics BackGraphics_;
+            Graphics screenGraphics;
             Graphics graphics;
 
             if (m_bCanvasChanged || m_bInputImageChanged)
@@ -177,9 +177,9 @@ namespace BraviZo
                 m_bInputImageChanged = false;
                 gDouble.Dispose();
             }
-            BackGraphics_ = Graphics.FromImage(ScreenBmp);
-            BackGraphics_.DrawImageUnscaled(ScreenBackBmp, 0, 0);
-            GraphicSetUp(BackGraphics_);
+            screenGraphics = Graphics.FromImage(ScreenBmp);
+            screenGraphics.DrawImageUnscaled(ScreenBackBmp, 0, 0);
+            GraphicSetUp(screenGraphics);
 
 
             if (mousePressed)
@@ -193,23 +193,23 @@ namespace BraviZo
                         break;
                     case MODE.DrawRect:
                         if (0 < mouseTempPosX - mouseDownPosX && 0 < mouseTempPosY - mouseDownPosY)
-                            BackGraphics_.DrawRectangle(pen, mouseDownPosX, mouseDownPosY, mouseTempPosX - mouseDownPosX, mouseTempPosY - mouseDownPosY);
+                            screenGraphics.DrawRectangle(pen, mouseDownPosX, mouseDownPosY, mouseTempPosX - mouseDownPosX, mouseTempPosY - mouseDownPosY);
                         else if (0 > mouseTempPosX - mouseDownPosX && 0 > mouseTempPosY - mouseDownPosY)
-                            BackGraphics_.DrawRectangle(pen, mouseTempPosX, mouseTempPosY, mouseDownPosX - mouseTempPosX, mouseDownPosY - mouseTempPosY);
+                            screenGraphics.DrawRectangle(pen, mouseTempPosX, mouseTempPosY, mouseDownPosX - mouseTempPosX, mouseDownPosY - mouseTempPosY);
                         else if (0 < mouseTempPosX - mouseDownPosX && 0 > mouseTempPosY - mouseDownPosY)
-                            BackGraphics_.DrawRectangle(pen, mouseDownPosX, mouseTempPosY, mouseTempPosX - mouseDownPosX, mouseDownPosY - mouseTempPosY);
+                            screenGraphics.DrawRectangle(pen, mouseDownPosX, mouseTempPosY, mouseTempPosX - mouseDownPosX, mouseDownPosY - mouseTempPosY);
                         else
-                            BackGraphics_.DrawRectangle(pen, mouseTempPosX, mouseDownPosY, mouseDownPosX - mouseTempPosX, mouseTempPosY - mouseDownPosY);
+                            screenGraphics.DrawRectangle(pen, mouseTempPosX, mouseDownPosY, mouseDownPosX - mouseTempPosX, mouseTempPosY - mouseDownPosY);
 
                         break;
                     case MODE.DrawLine:
-                        BackGraphics_.DrawLine(pen, mouseDownPosX, mouseDownPosY, mouseTempPosX, mouseTempPosY);
+                        screenGraphics.DrawLine(pen, mouseDownPosX, mouseDownPosY, mouseTempPosX, mouseTempPosY);
                         break;
                     case MODE.DrawPoint:
                         break;
                     case MODE.DrawCircle:
                         double radius = System.Math.Sqrt((mouseTempPosX - mouseDownPosX) * (mouseTempPosX - mouseDownPosX) + (mouseTempPosY - mouseDownPosY) * (mouseTempPosY - mouseDownPosY));
-                        BackGraphics_.DrawEllipse(pen, (float)(mouseDownPosX - radius), (float)(mouseDownPosY - radius), (float)(radius + radius), (float)(System.Math.Abs(radius + radius)));
+                        screenGraphics.DrawEllipse(pen, (float)(mouseDownPosX - radius), (float)(mouseDownPosY - radius), (float)(radius + radius), (float)(System.Math.Abs(radius + radius)));
                         break;
                     case MODE.DrawPolygon:
                         break;
@@ -221,27 +221,27 @@ namespace BraviZo
 
             foreach (CShape shape in ShapeList)
             {
-                shape.Draw(BackGraphics_, Coord);
+                shape.Draw(screenGraphics, Coord);
             }
 
             if (m_bIsDrawCross)
             {
                 Pen pen = new Pen(Color.Red, 1.5f);
                 pen.DashStyle = System.Drawing.Drawing2D.DashStyle.Solid;
-                double CenterX = (Coord.PhyRect().Left() + Coord.PhyRect().Right()) / 2;
+                double lineVertiStartCenterX = (Coord.PhyRect().Left() + Coord.PhyRect().Right()) / 2;
                 double lineVertiStartY = Coord.PhyRect().Top() - 30;
-                double CenterY = (Coord.PhyRect().Left() + Coord.PhyRect().Right()) / 2;
+                double lineVertiEndCenterX = (Coord.PhyRect().Left() + Coord.PhyRect().Right()) / 2;
                 double lineVertiEndY = Coord.PhyRect().Bottom() + 30;
-                BackGraphics_.DrawLine(pen, (float)CenterX, (float)lineVertiStartY, (float)CenterY, (float)lineVertiEndY);
+                screenGraphics.DrawLine(pen, (float)lineVertiStartCenterX, (float)lineVertiStartY, (float)lineVertiEndCenterX, (float)lineVertiEndY);
 
                 double lineHoriStartX = Coord.PhyRect().Left() - 30;
                 double lineHoriStartCenterY = (Coord.PhyRect().Top() + Coord.PhyRect().Bottom()) / 2;
                 double lineHoriEndX = Coord.PhyRect().Right() + 30;
                 double lineHoriEndCenterY = (Coord.PhyRect().Top() + Coord.PhyRect().Bottom()) / 2;
-                BackGraphics_.DrawLine(pen, (float)lineHoriStartX, (float)lineHoriStartCenterY, (float)lineHoriEndX, (float)lineHoriEndCenterY);
+                screenGraphics.DrawLine(pen, (float)lineHoriStartX, (float)lineHoriStartCenterY, (float)lineHoriEndX, (float)lineHoriEndCenterY);
                 pen.Dispose();
             }
-            BackGraphics_.Dispose();
+            screenGraphics.Dispose();
 
 
 
@@ -309,8 +309,8 @@ namespace BraviZo
         {
             double dbLastX = mouseTempPosX;
             double dbLastY = mouseTempPosY;
-            double dbX2_ = mouseTempPosX;
-            double dbY2_ = mouseTempPosY;
+            double dbLastPhyX = mouseTempPosX;
+            double dbLastPhyY = mouseTempPosY;
 
 
             mouseTempPosX = e.X;
@@ -323,7 +323,7 @@ namespace BraviZo
 
             Coord.ViewToPhy(ref dbX1, ref dbY1);
             Coord.ViewToPhy(ref dbX2, ref dbY2);
-            Coord.ViewToPhy(ref dbX2_, ref dbY2_);
+            Coord.ViewToPhy(ref dbLastPhyX, ref dbLastPhyY);
             if (e.Button == MouseButtons.Left)
             {
                 if (mousePressed)
@@ -334,9 +334,9 @@ namespace BraviZo
                         {
                             if (shape.Selected())
                             {
-                                if ("C" == Option) shape.Move(dbX2 - dbX2_, dbY2 - dbY2_);
+                                if ("C" == Option) shape.Move(dbX2 - dbLastPhyX, dbY2 - dbLastPhyY);
                                 else if ("ROT" == Option) shape.Rotate(dbX2, dbY2);
-                                else shape.Redim(dbX2 - dbX2_, dbY2 - dbY2_, Option);
+                                else shape.Redim(dbX2 - dbLastPhyX, dbY2 - dbLastPhyY, Option);
                                 Display();
                                 break;
                             }
