@@ -72,7 +72,7 @@ namespace BraviZo
                 pPen.Width += 1;
 
             }
-            g.DrawEllipse(pPen, (float)(pX - 1), (float)(pY - 1), (float)2, (float)2);
+            g.DrawEllipse(pPen, (float)(pX - 1), (float)(pY - 1), 2, 2);
             pPen.Dispose();
             #endregion
         }

@@ -100,7 +100,7 @@ namespace BraviZo
 
         public override bool Contains(double ptX, double ptY)
         {
-            return TextHandle.Contains((float)ptX, (float)ptY);
+            return TextHandle.Contains(ptX, ptY);
         }
 
         public override string IsOver(double ptX, double ptY)

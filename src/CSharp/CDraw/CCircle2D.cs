@@ -78,7 +78,7 @@ namespace BraviZo
             coord.PhyToView(ref X1_, ref Y1_);
             coord.PhyToView(ref X2_, ref Y2_);
 
-            System.Drawing.Pen pen = new System.Drawing.Pen(BorderColor, (float)BorderWidth);
+            System.Drawing.Pen pen = new System.Drawing.Pen(BorderColor, BorderWidth);
             pen.DashStyle = BorderStyle;
             if (Selected())
             {

@@ -125,8 +125,8 @@ namespace BraviZo
             m_phyRect = phyRect;
             m_nImageWidth = nWidth;
             m_nImageHeight = nHeight;
-            scalex = m_nImageWidth / (double)m_phyRect.Width();
-            scaley = m_nImageHeight / (double)m_phyRect.Height();
+            scalex = m_nImageWidth / m_phyRect.Width();
+            scaley = m_nImageHeight / m_phyRect.Height();
             m_bInit = true;
         }
         public void Move(double dX, double dY)
@@ -143,8 +143,8 @@ namespace BraviZo
             GetScalingPoint(m_phyRect.Left(), m_phyRect.Top(), pt.X, pt.Y, dbScale, 0, 0, out X1, out Y1);
             GetScalingPoint(m_phyRect.Right(), m_phyRect.Bottom(), pt.X, pt.Y, dbScale, 0, 0, out X2, out Y2);
             m_phyRect.Set(X1, X2, Y1, Y2);
-            scalex = m_nImageWidth / (double)m_phyRect.Width();
-            scaley = m_nImageHeight / (double)m_phyRect.Height();
+            scalex = m_nImageWidth / m_phyRect.Width();
+            scaley = m_nImageHeight / m_phyRect.Height();
         }
         public void ViewToPhy(ref double dbX, ref double dbY)
         {

@@ -515,20 +515,20 @@ namespace BraviZo
         private void GetImageDisplaySize()
         {
             if (InputImage == null) return;
-            float ratio_width = (float)InputImage.Width / (float)this.Width;
-            float ratio_height = (float)InputImage.Height / (float)this.Height;
+            float ratio_width = (float)InputImage.Width / this.Width;
+            float ratio_height = (float)InputImage.Height / this.Height;
             float out_width = 0, out_height = 0, out_x = 0, out_y = 0;
             if (ratio_height >= ratio_width)
             {
-                out_height = (float)InputImage.Height / ratio_height;
+                out_height = InputImage.Height / ratio_height;
                 out_width = out_height / InputImage.Height * InputImage.Width;
                 out_x = this.Width - 1 / ratio_height * InputImage.Width;
                 out_x /= 2;
             }
             else
             {
-                out_width = InputImage.Width * 1.0f / ratio_width;
-                out_height = out_width / (InputImage.Width * 1.0f) * InputImage.Height;
+                out_width = InputImage.Width / ratio_width;
+                out_height = out_width / InputImage.Width * InputImage.Height;
                 out_y = this.Height - 1 / ratio_width * InputImage.Height;
                 out_y /= 2;
             }
