@@ -44,8 +44,7 @@ namespace BraviZo
             //首先如果判断每个手柄，如果手柄大于0则返回
             foreach (CShapeHandle handle in handles)
             {
-                String sOver = "";
-                sOver = handle.IsOver(ptX, ptY);
+                String sOver = handle.IsOver(ptX, ptY);
                 if ("" != sOver)
                     return sOver;
             }

@@ -142,8 +142,7 @@ namespace BraviZo
             double dbDistance;
             foreach (CShapeHandle h in handles)
             {
-                string ret = "";
-                ret = h.IsOver(ptX, ptY);
+                string ret = h.IsOver(ptX, ptY);
                 if ("" != ret) return ret;
             }
             dbCenterX = X1;

@@ -316,12 +316,9 @@ namespace BraviZo
             mouseTempPosX = e.X;
             mouseTempPosY = e.Y;
 
-            double dbX1 = mouseDownPosX;
-            double dbY1 = mouseDownPosY;
             double dbX2 = mouseTempPosX;
             double dbY2 = mouseTempPosY;
 
-            Coord.ViewToPhy(ref dbX1, ref dbY1);
             Coord.ViewToPhy(ref dbX2, ref dbY2);
             Coord.ViewToPhy(ref dbLastPhyX, ref dbLastPhyY);
             if (e.Button == MouseButtons.Left)
